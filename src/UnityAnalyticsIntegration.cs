@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.Cloud.Analytics;
+
+public class UnityAnalyticsIntegration : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// Starts the SDK once, when this component's Start runs.
+		UnityAnalytics.StartSDK ("YOUR_UNITY_ANALYTICS_PROJECT_ID");
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
