@@ -89,10 +89,12 @@ public class gameManager : MonoBehaviour {
 				break;
 			case GameState.game:
 				if(Input.GetKeyDown(KeyCode.P)) {
+					TogglePause();
 				}
 				break;
 			case GameState.paused:
 				if(Input.GetKeyDown(KeyCode.P)) {
+					TogglePause();
 				}
 				break;
 			case GameState.roundover:

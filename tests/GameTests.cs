@@ -130,6 +130,20 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void PauseHoldsTheRevealUntilResumed() {
+		StartGame();
+		Moves("ASSSSS", "LLLLLL");
+		Run(1.3f);
+		Run(0.5f, KeyCode.P);
+		Assert.Equal(gameManager.GameState.paused, gm.currentGameState);
+		Run(3f);
+		Assert.Equal("[gameScreen] P1 F##### P2 H##### [pauseScreen]", Scene.Picture());
+		Run(0.5f, KeyCode.P);
+		Run(1f);
+		Assert.Equal("[gameScreen] P1 FH#### P2 HH#### [roundoverScreen] P1 WINS P1 *-- 1 P2 --- 0", Scene.Picture());
+	}
+
+	[Fact]
 	public void ViewportFitsCameraBetweenCorners() {
 		Engine.Reset();
 		Screen.width = Screen.height = 1000;
