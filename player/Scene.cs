@@ -40,8 +40,9 @@ public static class Scene {
 		}
 
 		foreach(string name in screenNames) {
-			Add<UIWidget>(name, null).alpha = 0f;
-			GameObject.Find(name).AddComponent<TweenAlpha>();
+			UIWidget screen = Add<UIWidget>(name, null);
+			screen.alpha = 0f;
+			screen.gameObject.AddComponent<TweenAlpha>();
 		}
 		Transform gameScreen = GameObject.Find("gameScreen").transform;
 		ui.p1ActionParent = Cards("P1", gameScreen);
