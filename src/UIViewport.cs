@@ -22,24 +22,24 @@ public class UIViewport : MonoBehaviour
 	{
 		if (topLeft != null && bottomRight != null)
 		{
-			Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			Vector3 topLeftScreen = sourceCamera.WorldToScreenPoint(topLeft.position);
+			Vector3 bottomRightScreen = sourceCamera.WorldToScreenPoint(bottomRight.position);
 			// Screen y grows upward, so the bottom-right corner gives the rect's y. Corners at
 			// (100,500) and (300,200) on a 1000x1000 screen give x 0.1, y 0.2, width 0.2, height
 			// 0.3.
-			Rect rect = new Rect((float)vector.x / (float)Screen.width, (float)vector2.y / (float)Screen.height, (vector2.x - vector.x) / ((float)Screen.width), (vector.y - vector2.y) / ((float)Screen.height));
-			float num = this.fullSize * rect.height;
+			Rect rect = new Rect(topLeftScreen.x / Screen.width, bottomRightScreen.y / Screen.height, (bottomRightScreen.x - topLeftScreen.x) / Screen.width, (topLeftScreen.y - bottomRightScreen.y) / Screen.height);
+			float size = fullSize * rect.height;
 		
 			
-			if (rect != this.mCam.rect)
+			if (rect != mCam.rect)
 			{
-				this.mCam.rect = rect;
+				mCam.rect = rect;
 			}
 
 			
-			if (this.mCam.orthographicSize != num)
+			if (mCam.orthographicSize != size)
 			{
-				this.mCam.orthographicSize = num;
+				mCam.orthographicSize = size;
 			}
 		}
 	}
