@@ -68,7 +68,7 @@ public class gameManager : MonoBehaviour {
 			case GameState.screenTweening:
 				break;
 			case GameState.splash:
-				// Counts down 3 seconds of unscaled frame time before the splash fades out.
+				// Counts down 3 seconds of frame time before the splash fades out.
 				splashScreenCountdown -= Time.deltaTime;
 				if(splashScreenCountdown < 0) {
 					SwitchState(GameState.mainMenu);
